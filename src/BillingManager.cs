@@ -30,10 +30,14 @@ public class BillingManager : MonoBehaviour {
 		{
 			Debug.LogWarning("Alert : Add public key in NPSettings for billing on Android. Else purchase process will be aborted.");
 		}
+		Billing.BillingProductsRequestFinishedEvent += BillingProductsRequestFinishedEvent;
+		Billing.TransactionFinishedEvent += TransactionFinishedEvent;
 	}
 
 	void OnDisable ()
 	{
+		Billing.BillingProductsRequestFinishedEvent -= BillingProductsRequestFinishedEvent;
+		Billing.TransactionFinishedEvent -= TransactionFinishedEvent;
 	}
 	
 	public void RequestBillingProducts (List<BillingProduct> products)

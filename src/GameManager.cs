@@ -197,7 +197,7 @@ public class GameManager : MonoBehaviour {
             yield return new WaitForFixedUpdate();
         }
 
-        LineBlockManager.instance.InitLines();
+        LineBlockManagerNew.instance.InitLines();
 
         state = GAMESTATE.TITLE;
 
@@ -270,7 +270,7 @@ public class GameManager : MonoBehaviour {
         RecordManager.instance.score = 0;
 
         CameraManager.instance.Init();
-        LineBlockManager.instance.InitLines();
+        LineBlockManagerNew.instance.InitLines();
 
         if (RecordManager.instance.bestscore > 0) {
             lastPosObject.position = new Vector3(3.0f, 0, RecordManager.instance.bestscore - 4);
@@ -346,7 +346,7 @@ public class GameManager : MonoBehaviour {
         if (UICamera.isOverUI) {
             return;
         }
-        if (pauseState == PAUSESTATE.PLAY) {
+        if (pauseState == PAUSESTATE.PAUSE) {
             if (Input.GetKeyDown(KeyCode.Escape) || Input.GetButtonDown("Fire1")) {
                 ResumeGame();
             }

@@ -4,7 +4,7 @@ using UnityEngine;
 #region ENUM SET
 
 /// <summary>
-/// MAX stays last and equals the member count (27 here). Inserting a member shifts the value of
+/// MAX stays last and equals the member count (30 here). Inserting a member shifts the value of
 /// every member after it.
 /// </summary>
 public enum TILESTYLE
@@ -39,6 +39,10 @@ public enum TILESTYLE
 
 	OUTGROUND_LEFT,
 	OUTGROUND_RIGHT,
+
+	FLOOR,
+	COLORED_FLOOR,
+	COLORED_FLOOR_DARK,
 	MAX
 }
 
@@ -51,6 +55,8 @@ public enum TILELAYER
 public enum DECOSTYLE
 {
 	BLANK,
+	// TileInfo's "no decoration": BLANK under another name, so no value moves.
+	NORMAL = BLANK,
 	PILLAR,
 	INGLE,
 	STAND_STATUE0,
@@ -108,5 +114,40 @@ public enum DECORATIONBLOCK
 {
 	BRAZIER,
 }
+
+public enum GAMESTATE { NONE, LOADING, TITLE, PLAYGAME, WAITFORDEAD, DEAD, SHOP_CHARACTER, OPEN_BOX, OPEN_CHARACTER }
+
+public enum DEADSTYLE { DESTROY, WATER, MAGMA, DESTROYLIKEWATER, TIMEDEAD, BURN }
+
+public enum SFX { TRAP_10T, TRAP_SAWSTART, TRAP_TRAP, TRAP_SPEAR, TRAP_TRAIN }
+
+public enum SFXDEAD { DEATH_NORMAL, DEATH_MAGMA, DEATH_WATER }
+
+// These two only index SoundManager's arrays (SFXJUMP by character index).
+public enum SFXJUMP { }
+
+public enum SFXCOIN { }
+
+// Music index: the title music is 0, and character i plays music i + 1.
+public enum CHARACTER { JONES }
+
+// Valued as character indices; PlayerDB's players array follows this order.
+public enum CHARACTERID
+{
+	BULGURAI, DADAK, GOA, FARM, DDUCK, DDUCK2, PYONGMAN, BANANA, ACTSUK, SSGM, KAITA,
+	OHWAIT, GABOON, GABOON2, RATATWOEE, MOVEFINGER, FINGER_FOOD, URACHAN, URACHANBABO, JJOK, LAMDA, POP
+}
+
+public enum FLOORWAY { RANDOM = 0, RIGHT, LEFT }
+
+public enum FLOORSPEED { DEFAULT = 0, MOVESLOW, MOVEFAST }
+
+public enum TRAINWAY { BEZIER = 0, RIGHT, LEFT }
+
+public enum FIREBALLWAY { LEFT, RIGHT, DOWN, UP }
+
+public enum BRICK { GREEN_ROAD1, GREEN_ROAD2, STREET, WATER }
+
+public enum DECO { TREE, STONE, SIGNAL_LAMP }
 
 #endregion

@@ -279,6 +279,7 @@ public class MapCreator : MonoBehaviour
 	}
 	public GameObject LoadMapData(string path, string fileName)
 	{
+		LoadProcess(new MemoryStream(File.ReadAllBytes(path + fileName + ".bytes")), fileName);
 		return workedObject;
 	}
 

@@ -84,3 +84,12 @@ public class StyleEditorDB : MonoBehaviour
 {
 
 }
+
+/// <summary>
+/// Local offsets of each tile layer, indexed by TILESTYLE (groundDB) and DECOSTYLE (decorationDB).
+/// </summary>
+public class HeightDB : MonoBehaviour
+{
+	public Vector3[] groundDB;
+	public Vector3[] decorationDB;
+}

@@ -62,6 +62,7 @@ public class Player : MonoBehaviour
 				GameServiceManager.instance.Login();
 			}
 		}
+		else StartCoroutine(CheckInternet());
 	}
 
 	IEnumerator CheckInternet()
@@ -339,7 +340,7 @@ public class Player : MonoBehaviour
 
 		if(SoundManager.instance)
 		{
-			SoundManager.instance.PlaySFX2DJump((SFXJUMP)RecordManager.instance.characterIndex);
+			SoundManager.instance.PlaySFX2DJump((SFXJUMP)(int)RecordManager.instance.characterIndex);
 		}
 
 		if(targetTransform == null)
@@ -517,7 +518,7 @@ public class Player : MonoBehaviour
 	/// Ignored while canDead is false or after the first death of this life. Every style ends by
 	/// setting WAITFORDEAD.
 	/// </summary>
-	public void Dead(DEADSTYLE deadStyle, Transform parent)
+	public void Dead(DEADSTYLE deadStyle, Transform parent = null)
 	{
 		if(canDead == false)
 		{

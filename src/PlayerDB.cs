@@ -6,9 +6,9 @@ public class PlayerDB : MonoBehaviour {
 	public GameObject[] players;
 
 	/// <summary>
-	/// The enum value is the array index, so players must follow PLAYER's order.
+	/// The enum value is the array index, so players must follow CHARACTERID's order.
 	/// </summary>
-	public GameObject GetPlayer(PLAYER player){
+	public GameObject GetPlayer(CHARACTERID player){
 		return players [(int)player];
 	}
 

@@ -163,7 +163,7 @@ public class RecordManager : MonoBehaviour {
 
 	public bool HaveCharacter(int index)
 	{
-		return true;
+		return _characterIndx[index];
 	}
 
 	public void SaveCharacter(int index)
@@ -205,6 +205,7 @@ public class RecordManager : MonoBehaviour {
 
 	public void HideBestScoreObj()
 	{
+		bestScoreObj.SetActive(false);
 	}
 
 	void ShowBestScoreObj()

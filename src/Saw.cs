@@ -1,5 +1,14 @@
 using UnityEngine;
 using System.Collections;
+using System.IO;
+
+[System.Serializable]
+public class SawInfo
+{
+	public Vector3[] way;
+	public float[] time;
+	public float[] speed;
+}
 
 public class Saw : MonoBehaviour
 {
@@ -69,5 +78,52 @@ public class Saw : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		Player.instance.Dead(DEADSTYLE.DESTROY, null);
+	}
+
+	/// <summary>
+	/// delay, startIndex, soundIndex, then way, time and speed, each as a count and its values.
+	/// LoadData reads them in this order.
+	/// </summary>
+	public void SaveData(ref FileStream fs, ref BinaryWriter bw)
+	{
+		bw.Write(delay);
+		bw.Write(startIndex);
+		bw.Write(soundIndex);
+
+		bw.Write(sawInfo.way.Length);
+		for(int i = 0; i < sawInfo.way.Length; i++)
+		{
+			bw.Write(sawInfo.way[i].x);
+			bw.Write(sawInfo.way[i].y);
+			bw.Write(sawInfo.way[i].z);
+		}
+
+		bw.Write(sawInfo.time.Length);
+		for(int i = 0; i < sawInfo.time.Length; i++)
+			bw.Write(sawInfo.time[i]);
+
+		bw.Write(sawInfo.speed.Length);
+		for(int i = 0; i < sawInfo.speed.Length; i++)
+			bw.Write(sawInfo.speed[i]);
+	}
+
+	public void LoadData(ref Stream fs, ref BinaryReader br)
+	{
+		delay = br.ReadSingle();
+		startIndex = br.ReadInt32();
+		soundIndex = br.ReadInt32();
+
+		sawInfo = new SawInfo();
+		sawInfo.way = new Vector3[br.ReadInt32()];
+		for(int i = 0; i < sawInfo.way.Length; i++)
+			sawInfo.way[i] = new Vector3(br.ReadSingle(), br.ReadSingle(), br.ReadSingle());
+
+		sawInfo.time = new float[br.ReadInt32()];
+		for(int i = 0; i < sawInfo.time.Length; i++)
+			sawInfo.time[i] = br.ReadSingle();
+
+		sawInfo.speed = new float[br.ReadInt32()];
+		for(int i = 0; i < sawInfo.speed.Length; i++)
+			sawInfo.speed[i] = br.ReadSingle();
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
@@ -106,6 +107,23 @@ public class Thorn : MonoBehaviour
 
     }
 
+  }
+
+  /// <summary>
+  /// randomWaitTime, waitTime, then speed; LoadData reads them in this order.
+  /// </summary>
+  public void SaveData(ref FileStream fs, ref BinaryWriter bw)
+  {
+    bw.Write(randomWaitTime);
+    bw.Write(waitTime);
+    bw.Write(speed);
+  }
+
+  public void LoadData(ref Stream fs, ref BinaryReader br)
+  {
+    randomWaitTime = br.ReadBoolean();
+    waitTime = br.ReadSingle();
+    speed = br.ReadSingle();
   }
 
 }

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// A floor brick that LineBlock.Init recolours each time its block is laid.
+/// </summary>
+public class BrickMaterial : MonoBehaviour
+{
+	public Material[] materials;
+
+	// Picks one of materials at random, so a block laid again looks different.
+	public void UpdateMaterial()
+	{
+		GetComponent<Renderer>().material = materials[Random.Range(0, materials.Length)];
+	}
+}
