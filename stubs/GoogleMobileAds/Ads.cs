@@ -69,7 +69,9 @@ namespace GoogleMobileAds.Api
 		bool loaded;
 
 		public event EventHandler<EventArgs> AdLoaded;
+#pragma warning disable 67
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+#pragma warning restore 67
 
 		public InterstitialAd(string adUnitId)
 		{

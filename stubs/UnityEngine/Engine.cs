@@ -34,6 +34,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parent == null) DestroyNow(g);
 			objects.RemoveAll(g => g.destroyed);
+			Application.loadedLevel = index;
 			int first = serial;
 			deferring = true;
 			try { scenes[index](); }

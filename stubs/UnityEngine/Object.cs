@@ -30,6 +30,14 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
+		/// <summary>The first live component of that type on an active object.</summary>
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject g in Engine.objects)
+				if (!g.destroyed && g.activeInHierarchy && g.GetComponent(type) != null) return g.GetComponent(type);
+			return null;
+		}
+
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }

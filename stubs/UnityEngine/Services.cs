@@ -69,6 +69,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate;
+		public static int loadedLevel { get; internal set; }
 		internal static bool quitRequested;
 
 		/// <summary>The host's hooks for OpenURL and Quit.</summary>

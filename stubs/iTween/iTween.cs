@@ -72,6 +72,7 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
+		if (!running.Contains(this)) return;
 		elapsed += Time.deltaTime;
 		float p = time > 0f ? Mathf.Clamp01(elapsed / time) : 1f;
 		Vector3 v = p >= 1f ? to : Vector3.Lerp(from, to, Ease(p));
