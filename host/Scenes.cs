@@ -91,12 +91,16 @@ namespace Host
 
 		#region Scene 0: logo
 
-		static void BuildLogo()
+		static void MainCamera(Transform parent, Vector3 localPos)
 		{
-			GameObject cam = Make("Main Camera", null, new Vector3(0, 0, -10));
+			GameObject cam = Make("Main Camera", parent, localPos);
 			cam.tag = "MainCamera";
 			Add<Camera>(cam);
+		}
 
+		static void BuildLogo()
+		{
+			MainCamera(null, new Vector3(0, 0, -10));
 			WedgeLogo logo = Add<WedgeLogo>("Logo", null);
 			logo.logo = new GameObject[] { Make("Logo0", logo.transform), Off(Make("Logo1", logo.transform)) };
 		}
@@ -107,25 +111,21 @@ namespace Host
 
 		static void BuildGame()
 		{
-			int layerStatic = LayerMask.NameToLayer("StaticObstacle");
-
 			Light light = Add<Light>("Directional Light", null);
 
 			// The camera rig stands at the origin and moves on by the score; the spear trigger sits 3 rows
 			// behind the furthest row reached (score - 4), the sounds are heard from that row.
 			GameObject rig = Make("CameraManager", null);
 			Add<CameraManager>(rig).enabled = false;
-			GameObject cam = Make("Main Camera", rig.transform, new Vector3(3, 9, -10));
-			cam.tag = "MainCamera";
-			Add<Camera>(cam);
+			MainCamera(rig.transform, new Vector3(3, 9, -10));
 			Add<TimeDead>(Trigger("TimeDead", rig.transform, new Vector3(3, 0.25f, -7), new Vector3(9, 0.8f, 0.8f)));
 
 			SoundManager sound = Add<SoundManager>("SoundManager", rig.transform);
 			sound.transform.localPosition = new Vector3(3, 0, -4);
 			sound.mainAudio = Add<AudioSource>(sound.gameObject);
 			sound.musics = Clips("music", Characters + 1);
-			sound.sfx = Clips("sfx", 5);
-			sound.deadSound = Clips("dead", 3);
+			sound.sfx = Clips("sfx", System.Enum.GetNames(typeof(SFX)).Length);
+			sound.deadSound = Clips("dead", System.Enum.GetNames(typeof(SFXDEAD)).Length);
 			sound.coinSound = Clips("coin", 1);
 			sound.jumpSound = Clips("jump", Characters);
 			sound.sfx2dObj = Make("SFX2D", sound.transform);
@@ -319,11 +319,12 @@ namespace Host
 			style.tutorialField = creator.LoadMapData(path, "tutorial");
 			style.tutorialField.transform.parent = prefabs;
 
-			// Tutorial triggers across the lanes of rows 1, 3 and 5; each one wakes the next.
+			// Tutorial triggers across the lanes of rows 1, 3 and 5, low so that they meet a player who has
+			// landed there rather than one still in the air; each one wakes the next.
 			Tutorial next = null;
 			for (int i = 2; i >= 0; i--)
 			{
-				GameObject t = Trigger("Tutorial" + i, style.tutorialField.transform, new Vector3(3, 0.25f, 1 + i * 2), new Vector3(7.6f, 0.8f, 0.8f));
+				GameObject t = Trigger("Tutorial" + i, style.tutorialField.transform, new Vector3(3, -0.3f, 1 + i * 2), new Vector3(7.6f, 0.3f, 0.8f));
 				Tutorial tutorial = Add<Tutorial>(t);
 				tutorial.index = i;
 				tutorial.nextObj = next != null ? next.gameObject : null;

@@ -1,7 +1,9 @@
 // Stand-in for the Spawner object pool (Spawner, ObjectCache). Register notes a prefab and how many
 // copies it wants (registering it again adds to its count); Init makes the copies, inactive; Spawn
 // activates a free copy, or with Recycle takes back the one longest in use, and a prefab never
-// registered gets a fresh Instantiate; Disable hands a copy back, inactive.
+// registered gets a fresh Instantiate; Disable hands a copy back, inactive. Init works in the
+// background, as its callers wait for finishedSpawnerInit.
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -30,8 +32,17 @@ public static class Spawner
 		cache.count += count;
 	}
 
+	class Runner : MonoBehaviour { }
+
 	public static void Init()
 	{
+		finishedSpawnerInit = false;
+		new GameObject("Spawner").AddComponent<Runner>().StartCoroutine(MakeCopies());
+	}
+
+	static IEnumerator MakeCopies()
+	{
+		yield return null;
 		foreach (ObjectCache cache in caches.Values)
 		{
 			while (cache.free.Count + cache.inUse.Count < cache.count)

@@ -8,6 +8,11 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length = 1f;
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
+		}
 	}
 
 	public class AudioSource : Behaviour
