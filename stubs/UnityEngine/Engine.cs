@@ -13,13 +13,16 @@ namespace UnityEngine
 		internal class Pending { public MonoBehaviour owner; public string method; public float at; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
+		static readonly Dictionary<string, List<Behaviour>> callbacks = new Dictionary<string, List<Behaviour>>
+		{
+			{ "Start", new List<Behaviour>() }, { "FixedUpdate", new List<Behaviour>() }, { "Update", new List<Behaviour>() }, { "LateUpdate", new List<Behaviour>() }
+		};
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Pending> invokes = new List<Pending>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<ValueTuple<Type, string>, MethodInfo> methods = new Dictionary<ValueTuple<Type, string>, MethodInfo>();
 		internal static int serial, frame;
 		internal static bool deferring;
 
@@ -48,7 +51,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
+			objects.Clear(); foreach (List<Behaviour> list in callbacks.Values) list.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); loads.Clear();
 			Physics.colliders.Clear(); Physics.contacts.Clear();
 			Time.Reset();
 			Input.Reset();
@@ -96,22 +99,25 @@ namespace UnityEngine
 
 		static bool Live(Behaviour b) { return !b.destroyed && b._enabled && b.gameObject.activeInHierarchy; }
 
+		/// <summary>Start runs once, before the behaviour's first Update.</summary>
 		static void RunStarts()
 		{
-			foreach (Behaviour b in behaviours.ToArray())
-				if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
+			List<Behaviour> list = callbacks["Start"];
+			foreach (Behaviour b in list.ToArray())
+				if (!b.started && Live(b)) { b.started = true; list.Remove(b); Call(b, "Start"); }
 		}
 
 		static void Each(string method)
 		{
-			behaviours.RemoveAll(b => b.destroyed);
-			foreach (Behaviour b in behaviours.ToArray())
-				if (b.started && Live(b) && Find(b.GetType(), method) != null) Call(b, method);
+			List<Behaviour> list = callbacks[method];
+			list.RemoveAll(b => b.destroyed);
+			foreach (Behaviour b in list.ToArray())
+				if (b.started && Live(b)) Call(b, method);
 		}
 
 		internal static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			ValueTuple<Type, string> key = ValueTuple.Create(type, name);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -140,7 +146,9 @@ namespace UnityEngine
 			Behaviour b = c as Behaviour;
 			if (b == null || b.awoken) return;
 			b.awoken = true;
-			behaviours.Add(b);
+			b.started = Find(b.GetType(), "Start") == null;
+			foreach (KeyValuePair<string, List<Behaviour>> kv in callbacks)
+				if (Find(b.GetType(), kv.Key) != null) kv.Value.Add(b);
 			Call(b, "Awake");
 			if (b._enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");
 		}
