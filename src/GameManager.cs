@@ -642,8 +642,8 @@ public class GameManager : MonoBehaviour {
     public void FreeGift() {
         state = GAMESTATE.OPEN_BOX;
         int freeGiftIndex = Mathf.Min(RecordManager.instance.freeGiftIndex, freeGiftGap.Length - 1);
-        RecordManager.instance.NextFreeGiftTime(freeGiftGap[freeGiftIndex++]);
-        freeGiftIndex = Mathf.Min(freeGiftIndex, freeGiftGap.Length - 1);
+        RecordManager.instance.NextFreeGiftTime(0);
+        freeGiftIndex = Mathf.Min(freeGiftIndex + 1, freeGiftGap.Length - 1);
 
         NPBinding.NotificationService.ScheduleLocalNotification(CreateNotification(freeGiftGap[freeGiftIndex] * 60, eNotificationRepeatInterval.NONE));
         freeGiftMenu.SetActive(false);
