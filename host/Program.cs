@@ -94,6 +94,7 @@ namespace Host
 				GameObject g = f.GetValue(gm) as GameObject;
 				if (g != null && g.activeInHierarchy) menus.Add(f.Name);
 			}
+			if (gm.newGameLinkImage.mainObject.activeInHierarchy) menus.Add("newGameLink");
 			if (gm.resumeCountObj.gameObject.activeInHierarchy) menus.Add("resumeCount " + gm.resumeCountObj.spriteName);
 			if (gm.freeGiftWaitLabel.gameObject.activeInHierarchy) menus.Add("\"" + gm.freeGiftWaitLabel.text + "\"");
 			s.Append(string.Join(",", menus)).Append("]");

@@ -482,13 +482,14 @@ namespace Host
 
 		/// <summary>
 		/// A raft: its box on layer MoveFloor at the player's feet (what Player looks for ahead), and a top on
-		/// layer Line at -0.25, so that a player landing on it stands at the lane floor's height.
+		/// layer Line at -0.25, so that a player landing on it stands at the lane floor's height. The box is
+		/// shallower than a cell, so that Player's 1.5 look ahead finds a raft in the next row, not the one after.
 		/// </summary>
 		static Transform Raft(string name, Transform parent)
 		{
 			GameObject raft = Make(name, parent);
 			raft.layer = LayerMask.NameToLayer("MoveFloor");
-			Box(raft, new Vector3(0, 0.85f, 0), new Vector3(1, 0.5f, 1), false);
+			Box(raft, new Vector3(0, 0.85f, 0), new Vector3(1, 0.5f, 0.8f), false);
 			GameObject top = Make("Top", raft.transform, new Vector3(0, 0.75f, 0));
 			top.layer = 16;
 			Box(top, Vector3.zero, new Vector3(1, 0.5f, 1), false);

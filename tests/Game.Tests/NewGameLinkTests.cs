@@ -52,16 +52,15 @@ namespace Game.Tests
 			}
 		}
 
-		// Lets the game run while the downloads arrive (real time), until the given request has been answered.
-		static void WaitFor(GameRun run, Server server, string path)
+		// Lets the game run while the downloads arrive (real time), until some rounds after the given request.
+		static void WaitFor(GameRun run, Server server, string path, int rounds)
 		{
-			for (int i = 0; i < 100 && !(server.Asked(path) && (path != "/link.png" || GameManager.instance.newGameLinkImage.isReady)); i++)
+			for (int i = 0, after = 0; i < 100 && after < rounds; i++)
 			{
 				run.Do("wait 0.1");
-				Thread.Sleep(30);
+				Thread.Sleep(40);
+				if (server.Asked(path) && (path != "/link.png" || GameManager.instance.newGameLinkImage.isReady)) after++;
 			}
-			Thread.Sleep(200);
-			run.Do("wait 0.5");
 		}
 
 		[Fact]
@@ -71,7 +70,7 @@ namespace Game.Tests
 			using (GameRun run = new GameRun())
 			{
 				UIDownloadTexture link = GameManager.instance.newGameLinkImage;
-				WaitFor(run, server, "/link.png");
+				WaitFor(run, server, "/link.png", 5);
 				Assert.False(link.mainObject.activeSelf);
 				run.Do("click GameManager.OpenShop", "esc");
 				Assert.True(link.mainObject.activeInHierarchy);
@@ -89,7 +88,7 @@ namespace Game.Tests
 			using (GameRun run = new GameRun())
 			{
 				UIDownloadTexture link = GameManager.instance.newGameLinkImage;
-				WaitFor(run, server, "/link.png");
+				WaitFor(run, server, "/link.png", 5);
 				run.Do("click GameManager.OpenShop", "esc", "click GameManager.OnCloseNewGameLink");
 				Assert.False(link.mainObject.activeSelf);
 				run.Do("click GameManager.OpenShop", "esc");
@@ -104,7 +103,7 @@ namespace Game.Tests
 			using (Server server = new Server("0\n" + Link + "\nhttp://Valbezo.example/link.png"))
 			using (GameRun run = new GameRun())
 			{
-				WaitFor(run, server, "/popup/crossyraider.txt");
+				WaitFor(run, server, "/popup/crossyraider.txt", 25);
 				run.Do("click GameManager.OpenShop", "esc");
 				Assert.False(GameManager.instance.newGameLinkImage.mainObject.activeSelf);
 				Assert.False(server.Asked("/link.png"));
