@@ -177,23 +177,21 @@ namespace UnityEngine
 			foreach (Component c in g.components.ToArray())
 			{
 				Behaviour b = c as Behaviour;
-				if (b == null || !b.awoken || !b._enabled || b.destroyed) continue;
+				if (b == null || !b.awoken || b.destroyed) continue;
 				StopCoroutines(b);
-				Call(b, "OnDisable");
+				if (b._enabled) Call(b, "OnDisable");
 			}
 		}
 
-		internal static void HierarchyChanged(GameObject g, bool wasActive)
+		/// <summary>Turns on or off each object whose activeInHierarchy changed.</summary>
+		internal static void HierarchyChanged(List<GameObject> subtree, bool[] before)
 		{
-			bool now = g.activeInHierarchy;
-			if (now == wasActive) return;
-			List<GameObject> subtree = new List<GameObject>();
-			g.transform.Collect(subtree);
-			foreach (GameObject s in subtree)
-				if (s.activeInHierarchy == now || !now && s.activeSelf)
-				{
-					if (now) Activate(s); else Deactivate(s);
-				}
+			for (int i = 0; i < subtree.Count; i++)
+			{
+				bool now = subtree[i].activeInHierarchy;
+				if (now && !before[i]) Activate(subtree[i]);
+				else if (!now && before[i]) Deactivate(subtree[i]);
+			}
 		}
 
 		internal static void DestroyNow(Object o)
@@ -204,7 +202,8 @@ namespace UnityEngine
 			{
 				Component c = (Component)o;
 				Behaviour b = c as Behaviour;
-				if (b != null && b.awoken && b._enabled && c.gameObject.activeInHierarchy) { StopCoroutines(b); Call(b, "OnDisable"); }
+				if (b != null) StopCoroutines(b);
+				if (b != null && b.awoken && b._enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable");
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;

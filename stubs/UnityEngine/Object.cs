@@ -79,15 +79,9 @@ namespace UnityEngine
 			if (_activeSelf == value) return;
 			List<GameObject> subtree = new List<GameObject>();
 			_transform.Collect(subtree);
-			bool[] before = new bool[subtree.Count];
-			for (int i = 0; i < subtree.Count; i++) before[i] = subtree[i].activeInHierarchy;
+			bool[] before = subtree.ConvertAll(g => g.activeInHierarchy).ToArray();
 			_activeSelf = value;
-			for (int i = 0; i < subtree.Count; i++)
-			{
-				bool now = subtree[i].activeInHierarchy;
-				if (now && !before[i]) Engine.Activate(subtree[i]);
-				else if (!now && before[i]) Engine.Deactivate(subtree[i]);
-			}
+			Engine.HierarchyChanged(subtree, before);
 		}
 
 		public Component AddComponent(Type type)
@@ -174,7 +168,7 @@ namespace UnityEngine
 				_enabled = value;
 				if (!awoken || !gameObject.activeInHierarchy) return;
 				if (value) Engine.Call(this, "OnEnable");
-				else { Engine.StopCoroutines(this); Engine.Call(this, "OnDisable"); }
+				else Engine.Call(this, "OnDisable");
 			}
 		}
 		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }

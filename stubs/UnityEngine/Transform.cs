@@ -23,7 +23,9 @@ namespace UnityEngine
 			{
 				Vector3 pos = position, scale = lossyScale;
 				Quaternion rot = rotation;
-				bool wasActive = gameObject.activeInHierarchy;
+				List<GameObject> subtree = new List<GameObject>();
+				Collect(subtree);
+				bool[] before = subtree.ConvertAll(g => g.activeInHierarchy).ToArray();
 				if (_parent != null) _parent.children.Remove(this);
 				_parent = value;
 				if (value != null) value.children.Add(this);
@@ -31,7 +33,7 @@ namespace UnityEngine
 				rotation = rot;
 				Vector3 ps = value != null ? value.lossyScale : Vector3.one;
 				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-				Engine.HierarchyChanged(gameObject, wasActive);
+				Engine.HierarchyChanged(subtree, before);
 			}
 		}
 
