@@ -21,7 +21,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<object, object> pair in map)
 			{
 				Component from = pair.Key as Component;
-				if (from != null) CopyFields(from, pair.Value, from.GetType().IsSubclassOf(typeof(Component)) ? typeof(Component) : typeof(object), map);
+				if (from != null) CopyFields(from, pair.Value, typeof(Component), map);
 			}
 			root.transform.localPosition = src.transform.position;
 			root.transform.localRotation = src.transform.rotation;
@@ -67,12 +67,12 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-					object v = Remap(f.GetValue(from), f.FieldType, map);
+					object v = Remap(f.GetValue(from), map);
 					if (v != Skip) f.SetValue(to, v);
 				}
 		}
 
-		static object Remap(object v, Type type, Dictionary<object, object> map)
+		static object Remap(object v, Dictionary<object, object> map)
 		{
 			if (v == null) return null;
 			object mapped;
@@ -83,13 +83,13 @@ namespace UnityEngine
 			{
 				Array a = (Array)v;
 				Array copy = Array.CreateInstance(vt.GetElementType(), a.Length);
-				for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), vt.GetElementType(), map), i);
+				for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
 				return copy;
 			}
 			if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				IList list = (IList)Activator.CreateInstance(vt);
-				foreach (object item in (IList)v) list.Add(Remap(item, vt.GetGenericArguments()[0], map));
+				foreach (object item in (IList)v) list.Add(Remap(item, map));
 				return list;
 			}
 			if (vt.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(vt) && !(v is IEnumerable))

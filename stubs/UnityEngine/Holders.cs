@@ -29,7 +29,6 @@ namespace UnityEngine
 		public void Play() { playing = true; if (Played != null) Played(this, clip); }
 		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { if (Played != null) Played(this, clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 	}
 
 	public class AnimationState
@@ -92,7 +91,6 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Material() { }
 		public Material(string name) { this.name = name; }
 	}
 
@@ -124,7 +122,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public byte[] bytes;
-		public TextAsset(string name, byte[] bytes) { this.name = name; this.bytes = bytes; }
 	}
 
 	public class Camera : Behaviour

@@ -77,8 +77,6 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, ~0); }
-
 		/// <summary>Entry distance along the ray; a ray that starts inside the box does not hit it.</summary>
 		static bool Slab(Ray ray, Vector3 min, Vector3 max, out float t)
 		{
@@ -123,15 +121,18 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = Active(~0);
-			List<Collider> bodies = all.FindAll(c => c.Body != null);
+			Rigidbody[] body = all.ConvertAll(c => c.Body).ToArray();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
-			foreach (Collider a in bodies)
-				foreach (Collider b in all)
+			for (int i = 0; i < all.Count; i++)
+			{
+				if (body[i] == null) continue;
+				for (int j = 0; j < all.Count; j++)
 				{
-					if (a == b || !a.isTrigger && !b.isTrigger || a.Body == b.Body) continue;
-					if (b.Body != null && b.GetHashCode() < a.GetHashCode()) continue;
-					if (Overlap(a, b)) now.Add(Tuple.Create(a, b));
+					// A pair of two bodies is taken once, from its first collider.
+					if (body[j] == body[i] || body[j] != null && j < i || !all[i].isTrigger && !all[j].isTrigger) continue;
+					if (Overlap(all[i], all[j])) now.Add(Tuple.Create(all[i], all[j]));
 				}
+			}
 			foreach (Tuple<Collider, Collider> pair in now)
 			{
 				string message = contacts.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter";

@@ -150,10 +150,7 @@ namespace UnityEngine
 			int i;
 			return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
 		}
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
-		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 	}
 

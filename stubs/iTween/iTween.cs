@@ -19,20 +19,21 @@ public class iTween : MonoBehaviour
 
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
-		Vector3 goal = target.transform.position;
-		object position = args["position"];
-		if (position is Transform) goal = ((Transform)position).position;
-		else if (position is Vector3) goal = (Vector3)position;
-		Launch(target, args, "move", target.transform.position, Axes(args, goal));
+		Launch(target, args, "move", target.transform.position, Goal(args, "position", target.transform.position));
 	}
 
 	public static void ScaleTo(GameObject target, Hashtable args)
 	{
-		Vector3 goal = target.transform.localScale;
-		object scale = args["scale"];
-		if (scale is Transform) goal = ((Transform)scale).localScale;
-		else if (scale is Vector3) goal = (Vector3)scale;
-		Launch(target, args, "scale", target.transform.localScale, Axes(args, goal));
+		Launch(target, args, "scale", target.transform.localScale, Goal(args, "scale", target.transform.localScale));
+	}
+
+	// The goal is given as a Vector3 or a Transform (its position or scale, by key), then x/y/z override it.
+	static Vector3 Goal(Hashtable args, string key, Vector3 goal)
+	{
+		object value = args[key];
+		if (value is Transform) goal = key == "scale" ? ((Transform)value).localScale : ((Transform)value).position;
+		else if (value is Vector3) goal = (Vector3)value;
+		return Axes(args, goal);
 	}
 
 	public static void StopByName(string name)
