@@ -32,6 +32,12 @@ namespace Game.Tests
 			return status;
 		}
 
+		/// <summary>From the title: play, leave the lanes to the left, and wait for the game-over menu.</summary>
+		public string Die()
+		{
+			return Do("tap", "wait 1", "swipe left", "swipe left", "swipe left", "swipe left", "wait 5");
+		}
+
 		/// <summary>What the program has printed so far.</summary>
 		public string Output { get { return output.ToString(); } }
 

@@ -6,9 +6,6 @@ namespace Game.Tests
 {
 	public class GiftTests
 	{
-		/// <summary>From the title: play, leave the lanes, and wait for the game-over menu.</summary>
-		internal static readonly string[] Die = { "tap", "wait 1", "swipe left", "swipe left", "swipe left", "swipe left", "wait 4" };
-
 		static void AssertNotificationIn(int minutes)
 		{
 			DateTime fire = NPBinding.NotificationService.Scheduled[NPBinding.NotificationService.Scheduled.Count - 1].FireDate;
@@ -20,13 +17,13 @@ namespace Game.Tests
 		{
 			using (GameRun run = new GameRun())
 			{
-				Assert.Contains("freeGiftMenu", run.Do(Die));
+				Assert.Contains("freeGiftMenu", run.Die());
 				run.Do("click GameManager.FreeGift", "wait 2");
 				int coin = RecordManager.instance.coin;
 				Assert.True(coin >= 20 && coin <= 110 && coin % 10 == 0, "gift " + coin);
 				AssertNotificationIn(3);
 				Assert.Contains("state=TITLE", run.Do("tap"));
-				Assert.Contains("freeGiftWaitMenu,", run.Do(Die));
+				Assert.Contains("freeGiftWaitMenu,", run.Die());
 				Assert.Contains("\"Free Gift in 3m\"", run.Do("state"));
 			}
 		}
@@ -44,10 +41,10 @@ namespace Game.Tests
 				// Precondition: `taken` gifts were taken, the last one long ago (waiting would take hours).
 				RecordManager.instance.freeGiftIndex = taken - 1;
 				RecordManager.instance.NextFreeGiftTime(-1000);
-				Assert.Contains("freeGiftMenu", run.Do(Die));
+				Assert.Contains("freeGiftMenu", run.Die());
 				run.Do("click GameManager.FreeGift", "wait 2", "tap");
 				AssertNotificationIn(minutes);
-				Assert.Contains("\"" + label + "\"", run.Do(Die));
+				Assert.Contains("\"" + label + "\"", run.Die());
 			}
 		}
 	}

@@ -5,18 +5,12 @@ namespace Game.Tests
 {
 	public class MenuTests
 	{
-		// From the title: one row forward, then off the lanes to the left; the game-over menu shows 3 s later.
-		static string Die(GameRun run)
-		{
-			return run.Do("tap", "swipe left", "swipe left", "swipe left", "swipe left", "wait 6");
-		}
-
 		[Fact]
 		public void LeaderboardAndAchievementsScreensOpen()
 		{
 			using (GameRun run = new GameRun())
 			{
-				Die(run);
+				run.Die();
 				run.Do("click GameManager.ShowRank", "click GameManager.ShowAchievement");
 				Assert.Contains("Leaderboard leaderboard_best (WEEK): 1", run.Output);
 				Assert.Contains("Achievements: achievement_10=1, achievement_50=1", run.Output);
@@ -28,7 +22,7 @@ namespace Game.Tests
 		{
 			using (GameRun run = new GameRun())
 			{
-				Assert.Contains("state=DEAD", Die(run));
+				Assert.Contains("state=DEAD", run.Die());
 				run.Do("click GameManager.ShowShareBox");
 				Assert.Contains("Share: My top is 1 ", run.Output);
 			}
@@ -43,9 +37,9 @@ namespace Game.Tests
 				// The scene asks for 20 deaths and 600 s; two deaths and no wait keep the test short.
 				GameManager.instance.reviewShowTime = 0;
 				GameManager.instance.reviewDeadCount = 2;
-				Assert.DoesNotContain("reviewPanel", Die(run));
+				Assert.DoesNotContain("reviewPanel", run.Die());
 				run.Do("esc");
-				Assert.Contains("reviewPanel", Die(run));
+				Assert.Contains("reviewPanel", run.Die());
 				Assert.DoesNotContain("reviewPanel", run.Do("click GameManager.ReviewCancel"));
 				run.Do("esc", "click GameManager.ReviewActive");
 				string status = run.Do("click GameManager.ReviewGame");
@@ -65,10 +59,10 @@ namespace Game.Tests
 			{
 				GameManager.instance.reviewShowTime = 1000;
 				GameManager.instance.reviewDeadCount = 1;
-				Assert.DoesNotContain("reviewPanel", Die(run));
+				Assert.DoesNotContain("reviewPanel", run.Die());
 				GameManager.instance.reviewShowTime = 0;
 				run.Do("esc", "click GameManager.ReviewActive", "click GameManager.ReviewGame");
-				Assert.DoesNotContain("reviewPanel", Die(run));
+				Assert.DoesNotContain("reviewPanel", run.Die());
 			}
 		}
 
@@ -96,7 +90,7 @@ namespace Game.Tests
 				// On the game-over menu too: the first Escape closes the panel, the next one replays.
 				GameManager.instance.reviewShowTime = 0;
 				GameManager.instance.reviewDeadCount = 1;
-				Assert.Contains("reviewPanel", Die(run));
+				Assert.Contains("reviewPanel", run.Die());
 				Assert.Contains("state=DEAD", run.Do("esc"));
 				Assert.Contains("state=TITLE", run.Do("esc"));
 			}

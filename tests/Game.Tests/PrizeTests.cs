@@ -12,7 +12,7 @@ namespace Game.Tests
 			using (GameRun run = new GameRun())
 			{
 				RecordManager.instance.coin = 250; // precondition: earning coins in play takes minutes
-				string menu = run.Do(GiftTests.Die);
+				string menu = run.Die();
 				Assert.Contains("winAprizeMenu", menu);
 				Assert.DoesNotContain("earnPrizeMenu", menu);
 				run.Do("click GameManager.ShowPrize", "click BonusCharacter.TapToGetCharacter", "wait 2");
@@ -39,7 +39,7 @@ namespace Game.Tests
 		{
 			using (GameRun run = new GameRun())
 			{
-				Assert.Contains("earnPrizeMenu", run.Do(GiftTests.Die));
+				Assert.Contains("earnPrizeMenu", run.Die());
 				Assert.DoesNotContain("earnPrizeMenu", run.Do("click GameManager.ShowUnityAds"));
 				Assert.Equal(GameManager.instance.movieAdsBonus, RecordManager.instance.coin);
 			}

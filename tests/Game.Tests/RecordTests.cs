@@ -18,9 +18,9 @@ namespace Game.Tests
 				run.Do("click GameManager.ReviewActive", "click GameManager.ReviewGame", "click GameManager.OpenShop", "wait 0.1", "click ShopMenu.LeftButton");
 				NPBinding.Billing.MarkPaid("character_3"); // the store says it was paid
 				run.Do("click ShopMenu.BuyCharacter", "click ShopMenu.UpdateCharacter");
-				run.Do(GiftTests.Die);
+				run.Die();
 				run.Do("click GameManager.FreeGift", "wait 2", "tap");
-				run.Do(GiftTests.Die);
+				run.Die();
 				best = RecordManager.instance.bestscore;
 				coin = RecordManager.instance.coin;
 				giftTime = RecordManager.instance.FreeGiftTime();
