@@ -78,7 +78,7 @@ namespace Host
 			return null;
 		}
 
-		/// <summary>Game state, pause state, player, score, best and coin labels, active menus, shop labels, last URL.</summary>
+		/// <summary>Game state, pause state, player, score, best and coin labels, active menus, tutorial prompt, prize won, shop labels, last URL.</summary>
 		public string Status()
 		{
 			GameManager gm = GameManager.instance;
@@ -96,6 +96,11 @@ namespace Host
 			}
 			if (gm.newGameLinkImage.mainObject.activeInHierarchy) menus.Add("newGameLink");
 			if (gm.resumeCountObj.gameObject.activeInHierarchy) menus.Add("resumeCount " + gm.resumeCountObj.spriteName);
+			TutorialManagert tutorials = TutorialManagert.instance;
+			if (tutorials.tuto1.activeInHierarchy) menus.Add("tuto1");
+			if (tutorials.tuto2.activeInHierarchy) menus.Add("tuto2");
+			BonusCharacter prize = gm.openCharacter.GetComponent<BonusCharacter>();
+			if (prize.nameLabel.gameObject.activeInHierarchy) menus.Add("prize " + prize.nameLabel.text + (prize.newObject.activeInHierarchy ? " new" : ""));
 			if (gm.freeGiftWaitLabel.gameObject.activeInHierarchy) menus.Add("\"" + gm.freeGiftWaitLabel.text + "\"");
 			s.Append(string.Join(",", menus)).Append("]");
 			ShopMenu shop = (ShopMenu)UnityEngine.Object.FindObjectOfType(typeof(ShopMenu));

@@ -15,21 +15,19 @@ namespace Game.Tests
 				string menu = run.Die();
 				Assert.Contains("winAprizeMenu", menu);
 				Assert.DoesNotContain("earnPrizeMenu", menu);
-				run.Do("click GameManager.ShowPrize", "click BonusCharacter.TapToGetCharacter", "wait 2");
+				string won = run.Do("click GameManager.ShowPrize", "click BonusCharacter.TapToGetCharacter", "wait 2");
 				BonusCharacter prize = GameManager.instance.openCharacter.GetComponent<BonusCharacter>();
 				int drawn = Array.IndexOf(prize.shopMenu.names, prize.nameLabel.text);
 				Assert.Equal(150, RecordManager.instance.coin);
 				Assert.True(drawn >= 2 && RecordManager.instance.HaveCharacter(drawn), prize.nameLabel.text);
-				Assert.True(prize.newObject.activeSelf);
+				Assert.Contains("prize " + prize.nameLabel.text + " new]", won);
 				run.Do("click BonusCharacter.ShowShareDialog");
 				Assert.Contains("Share: Just unlocked " + prize.nameLabel.text + "! ", run.Output);
 
 				// Precondition: every prize character is owned, so the next one is not new.
 				RecordManager.instance.SaveCharacter(2);
 				RecordManager.instance.SaveCharacter(3);
-				run.Do("click BonusCharacter.TapToGetCharacter", "wait 2");
-				Assert.Equal(50, RecordManager.instance.coin);
-				Assert.False(prize.newObject.activeSelf);
+				Assert.Contains("coins=c5c0 menus=[openCharacter,lowObject,prize " + prize.nameLabel.text + "]", run.Do("click BonusCharacter.TapToGetCharacter", "wait 2"));
 				Assert.Contains("state=TITLE", run.Do("tap"));
 			}
 		}

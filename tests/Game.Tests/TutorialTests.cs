@@ -23,16 +23,13 @@ namespace Game.Tests
 
 				// Five steps forward land on row 1 of the tutorial: the first prompt stops time.
 				run.Do("tap", "wait 0.5", "tap", "wait 0.5", "tap", "wait 0.5", "tap", "wait 0.5", "tap", "wait 1");
-				Assert.True(TutorialManagert.instance.tuto1.activeSelf);
 				Assert.Equal(0f, Time.timeScale);
-				Assert.Contains("player=(3,-0.25,1)", run.Do("wait 1"));
+				Assert.Contains("player=(3,-0.25,1) score=5 best=5 coins=c0 menus=[pauseButton,lowObject,tuto1]", run.Do("wait 1"));
 
 				// A tap closes it and steps on; row 3 holds the second prompt.
-				Assert.Contains("player=(3,-0.25,2)", run.Do("tap", "wait 0.5"));
-				Assert.False(TutorialManagert.instance.tuto1.activeSelf);
+				Assert.Contains("player=(3,-0.25,2) score=6 best=6 coins=c0 menus=[pauseButton,lowObject]", run.Do("tap", "wait 0.5"));
 				Assert.Equal(1f, Time.timeScale);
-				run.Do("tap", "wait 1");
-				Assert.True(TutorialManagert.instance.tuto2.activeSelf);
+				Assert.Contains("menus=[pauseButton,lowObject,tuto2]", run.Do("tap", "wait 1"));
 				Assert.Equal(0f, Time.timeScale);
 
 				// Row 5 holds the third, which saves the tutorial.
