@@ -192,6 +192,12 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy()
+	{
+		bannerView.Destroy();
+		interstitial.Destroy();
+	}
+
 	/// <summary>
 	/// Readiness comes from IsLoaded rather than being forced true, so ShowFullBanner is gated on
 	/// an ad that is really loaded.
@@ -231,6 +237,10 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 		AndroidJavaObject resources = activity.Call<AndroidJavaObject>("getResources");
 		AndroidJavaObject configuration = resources.Call<AndroidJavaObject>("getConfiguration");
 		bool isTablet = IsTablet(configuration.Get<int>("screenLayout"));
+		configuration.Dispose();
+		resources.Dispose();
+		activity.Dispose();
+		UnityPlayer.Dispose();
 		 
 		if (isTablet)
 			this.useHeight = 90;

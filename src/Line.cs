@@ -100,9 +100,8 @@ public class Line : MonoBehaviour {
 		//초당 이동거리
 		carSpeed = Random.Range(1.0f, 5.0f);
 		
-		// Starting part way into the timer spreads the first car of each lane. If instanceTime is
-		// below 1, Random.Range returns a value inside the reversed range.
-		deltaTime = Random.Range(1.0f, instanceTime);
+		// Starting part way into the timer spreads the first car of each lane.
+		deltaTime = Random.Range(0f, instanceTime);
 		
 		
 		//스폰영역을 포함해 -10~20까지 차도 타일을 생성한다.

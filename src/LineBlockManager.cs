@@ -230,7 +230,7 @@ public class LineBlockManager : MonoBehaviour {
 			listObject.Add (newLine);
 			_lastLineIndex += newLine.lineCount;
 
-			if(listPopIndex.Count > 0)
+			if(listPopIndex.Count > 0 && addCount == 1)
 				listPopIndex.RemoveAt (0);
 
 			// Refills the order once it is used up, which also moves gameLevel up.

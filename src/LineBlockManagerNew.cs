@@ -347,9 +347,9 @@ public class LineBlockManagerNew : MonoBehaviour
             lb.Init(lastLineIndex, debug || createCount == 1);
             listObject.Add(lb);
             _lastLineIndex += lb.lineCount;
-            // Every spawned block, filler included, drops the queue front. An empty queue triggers
-            // the next shuffle at a higher level.
-            if (listPopIndex.Count > 0)
+            // A main block (addCount is 1 only right after one) drops the queue front. An empty
+            // queue triggers the next shuffle at a higher level.
+            if (listPopIndex.Count > 0 && addCount == 1)
             {
                 listPopIndex.RemoveAt(0);
             }

@@ -9,7 +9,7 @@ public class OpenBox : MonoBehaviour {
 
     public float gap = 1f;
 
-    void Start() {
+    void Awake() {
         oldPos = transform.localPosition;
     }
 

@@ -85,6 +85,7 @@ public class Player : MonoBehaviour
 	public void Init(int playerIndex, Vector3 startPos)
 	{
 		sd.Init();
+		queueMove.Clear();
 
 		transform.parent = null;
 		transform.gameObject.SetActive(true);

@@ -22,7 +22,7 @@ public class RotateCharacter : MonoBehaviour
 	/// </summary>
 	IEnumerator RotateUpdate()
 	{
-		transform.eulerAngles = localRot;
+		transform.localEulerAngles = localRot;
 		
 		while(true)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
@@ -37,11 +38,12 @@ public class ShopMenu : MonoBehaviour
       }
     }
 
-    // Sorting by name keeps list order matched to the number at the start of each child name.
-    // CenterOn looks up this list by characterIndex.
+    // Sorting by the number at the start of each child name (fewer digits first, then by name)
+    // keeps list order matched to it. CenterOn looks up this list by characterIndex.
     _children.Sort(delegate (Transform lhs, Transform rhs)
     {
-      return lhs.name.CompareTo(rhs.name);
+      int byDigits = lhs.name.TakeWhile(char.IsDigit).Count().CompareTo(rhs.name.TakeWhile(char.IsDigit).Count());
+      return byDigits != 0 ? byDigits : lhs.name.CompareTo(rhs.name);
     });
   }
 

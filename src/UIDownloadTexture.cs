@@ -35,6 +35,7 @@ public class UIDownloadTexture : MonoBehaviour {
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			Debug.Log(www.error);
+			www.Dispose();
 			yield break;
 		}
 

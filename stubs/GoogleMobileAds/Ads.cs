@@ -61,6 +61,8 @@ namespace GoogleMobileAds.Api
 		}
 
 		public void Hide() { }
+
+		public void Destroy() { loaded = false; }
 	}
 
 	public class InterstitialAd
@@ -85,6 +87,8 @@ namespace GoogleMobileAds.Api
 		}
 
 		public bool IsLoaded() { return loaded; }
+
+		public void Destroy() { loaded = false; }
 
 		// An interstitial plays once; it has to be loaded again before the next show.
 		public void Show()

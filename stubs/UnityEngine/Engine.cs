@@ -204,6 +204,7 @@ namespace UnityEngine
 				Behaviour b = c as Behaviour;
 				if (b != null) StopCoroutines(b);
 				if (b != null && b.awoken && b._enabled && c.gameObject.activeInHierarchy) Call(b, "OnDisable");
+				if (b != null && b.awoken) Call(b, "OnDestroy");
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
@@ -214,7 +215,12 @@ namespace UnityEngine
 			foreach (GameObject s in subtree)
 			{
 				s.destroyed = true;
-				foreach (Component c in s.components) { c.destroyed = true; if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c); }
+				foreach (Component c in s.components)
+				{
+					c.destroyed = true;
+					if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c);
+					if (c is Behaviour && ((Behaviour)c).awoken) Call(c, "OnDestroy");
+				}
 			}
 			if (g.transform._parent != null) g.transform._parent.children.Remove(g.transform);
 			g.transform._parent = null;

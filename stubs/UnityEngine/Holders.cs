@@ -140,12 +140,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>The phone's Java side, which is not here: every call answers a default value.</summary>
-	public class AndroidJavaObject
+	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public T Get<T>(string fieldName) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
+		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

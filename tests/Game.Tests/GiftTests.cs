@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
@@ -21,6 +22,8 @@ namespace Game.Tests
 				run.Do("click GameManager.FreeGift", "wait 2");
 				int coin = RecordManager.instance.coin;
 				Assert.True(coin >= 20 && coin <= 110 && coin % 10 == 0, "gift " + coin);
+				// The box shakes about the place it was built at and comes back to it.
+				Assert.Equal(Vector3.zero, GameManager.instance.openBox.transform.localPosition);
 				AssertNotificationIn(3);
 				Assert.Contains("state=TITLE", run.Do("tap"));
 				Assert.Contains("freeGiftWaitMenu,", run.Die());

@@ -116,10 +116,11 @@ namespace Game.Tests
 			{
 				foreach (string replay in new[] { "esc", "click GameManager.ReplayGame" })
 				{
-					run.Do("tap", "wait 0.4");
+					// The moves still queued at the last death are not made in the new run.
+					Assert.Contains("player=(3,-0.25,-3)", run.Do("tap", "wait 0.5"));
 					Assert.True(LineBlockManagerNew.instance.lastLineIndex > 14);
-					// Four cells left leaves the lanes.
-					Assert.Contains("menus=[gameOverMenu,", run.Do("swipe left", "swipe left", "swipe left", "swipe left", "wait 4.5"));
+					// Four cells left leaves the lanes; the two after them are still queued.
+					Assert.Contains("menus=[gameOverMenu,", run.Do("swipe left", "swipe left", "swipe left", "swipe left", "swipe left", "swipe left", "wait 4.5"));
 					string status = run.Do(replay);
 					Assert.Contains("state=TITLE pause=PLAY player=(3,-0.25,-4) score=0", status);
 					Assert.Contains("menus=[tapToPlayObject,titleObject,", status);

@@ -27,7 +27,8 @@ namespace Game.Tests
 				// Precondition: every prize character is owned, so the next one is not new.
 				RecordManager.instance.SaveCharacter(2);
 				RecordManager.instance.SaveCharacter(3);
-				Assert.Contains("coins=c5c0 menus=[openCharacter,lowObject,prize " + prize.nameLabel.text + "]", run.Do("click BonusCharacter.TapToGetCharacter", "wait 2"));
+				string again = run.Do("click BonusCharacter.TapToGetCharacter", "wait 2");
+				Assert.Contains("coins=c5c0 menus=[openCharacter,lowObject,prize " + prize.nameLabel.text + "]", again);
 				Assert.Contains("state=TITLE", run.Do("tap"));
 			}
 		}
