@@ -21,7 +21,7 @@ public class ShopCharacter : MonoBehaviour
         {
             // Distance from _center on x divided by _scaleOffset: 0 at the centre, 1 at 75 units.
             float positionValue = Mathf.Abs(_center.InverseTransformPoint(transform.position).x - _center.localPosition.x) / _scaleOffset;
-            // Inside (0, 1) the character moves toward the viewer and grows up to 2x. For example,
+            // Inside [0, 1) the character moves toward the viewer and grows up to 2x. For example,
             // 0.25 gives scale 1.75 and z offset -75. 1 and beyond resets to the rest pose.
             if (positionValue >= 0f && positionValue < 1f)
             {
