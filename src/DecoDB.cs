@@ -23,8 +23,7 @@ public class DecoDB : MonoBehaviour {
 	public GameObject GetDeco(DECO decoStyle){
 		switch(decoStyle){
 		case DECO.TREE:
-			int var = Random.Range(0, trees.Length);
-			return trees[var];
+			return trees[Random.Range(0, trees.Length)];
 		case DECO.STONE:
 			
 			break;

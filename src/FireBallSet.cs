@@ -29,8 +29,8 @@ public class FireBallSet : MonoBehaviour {
 		}
 		for(int i=0;i<fireBalls.Length;i++){
 			FireBallStruct fs = new FireBallStruct();
-			fs.fireBallMesh = fireBalls[i].GetChild(0).transform;
-			fs.glowObject = fs.fireBallMesh.GetChild(0).transform;
+			fs.fireBallMesh = fireBalls[i].GetChild(0);
+			fs.glowObject = fs.fireBallMesh.GetChild(0);
 
 			dicFireBall.Add(i, fs);
 			OffFireBall(i);

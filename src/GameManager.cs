@@ -325,7 +325,7 @@ public class GameManager : MonoBehaviour {
         pauseButton.SetActive(true);
 
         if (SoundManager.instance) {
-            SoundManager.instance.PlayMusic((CHARACTER)((int)RecordManager.instance.characterIndex + 1));
+            SoundManager.instance.PlayMusic((CHARACTER)(RecordManager.instance.characterIndex + 1));
         }
 
         GoogleMobileAdsManager.instance.RequestFullBanner();
@@ -593,7 +593,7 @@ public class GameManager : MonoBehaviour {
     #endregion
 
     public void CharacterInit() {
-        player.Init((int)RecordManager.instance.characterIndex, new Vector3(3f, -0.25f, -4f));
+        player.Init(RecordManager.instance.characterIndex, new Vector3(3f, -0.25f, -4f));
     }
 
     public void PlayGame() {

@@ -63,9 +63,7 @@ public class GoogleMobileAdsManager : MonoBehaviour {
 	/// </summary>
 	void InitAdmob(){
 		
-		string admobId = "";
-
-		admobId = interstitalAdsId_Android;
+		string admobId = interstitalAdsId_Android;
 
 		
 		// interstitial 초기설정

@@ -226,7 +226,7 @@ public class LineBlockManager : MonoBehaviour {
 			// coin, unless debug gives a coin every time.
 			createCount %= 2;
 			LineBlock newLine = objectToSpawn.GetComponent<LineBlock>();
-			newLine.Init (_lastLineIndex, debug ? true : createCount == 1);
+			newLine.Init (_lastLineIndex, debug || createCount == 1);
 			listObject.Add (newLine);
 			_lastLineIndex += newLine.lineCount;
 

@@ -25,8 +25,8 @@ public class MoveFloor : MonoBehaviour {
 		{
 			// The random start lies between the first two points on x and z at height -1.25,
 			// heading for point 0 or 1.
-			float x = Mathf.Clamp( (float)Random.Range(movePos[0].localPosition.x,movePos[1].localPosition.x),Mathf.Min(movePos[0].localPosition.x,movePos[1].localPosition.x),Mathf.Max(movePos[0].localPosition.x,movePos[1].localPosition.x));
-			float z = Mathf.Clamp((float) Random.Range(movePos[0].localPosition.z,movePos[1].localPosition.z),Mathf.Min(movePos[0].localPosition.z,movePos[1].localPosition.z),Mathf.Max(movePos[0].localPosition.z,movePos[1].localPosition.z));
+			float x = Mathf.Clamp( Random.Range(movePos[0].localPosition.x,movePos[1].localPosition.x),Mathf.Min(movePos[0].localPosition.x,movePos[1].localPosition.x),Mathf.Max(movePos[0].localPosition.x,movePos[1].localPosition.x));
+			float z = Mathf.Clamp(Random.Range(movePos[0].localPosition.z,movePos[1].localPosition.z),Mathf.Min(movePos[0].localPosition.z,movePos[1].localPosition.z),Mathf.Max(movePos[0].localPosition.z,movePos[1].localPosition.z));
 			
 			
 			targetIndex =  Random.Range(0,2);

@@ -73,7 +73,7 @@ public class MoveFloorGroupPackNew : MonoBehaviour
 			speed = forceSpeed;
 
 		// Spacing divides a span of 9 evenly: 3 floors gives a gap of 3.
-		float gap = 9f / (float) useFloorCount;
+		float gap = 9f / useFloorCount;
 
 		FLOORWAY newWay;
 

@@ -640,11 +640,8 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public float ContAngle(Vector3 fwd, Vector3 targetDir)
 	{
-		Vector3 dirA = fwd;
-		Vector3 dirB = targetDir;
-		
 		float angle = Vector3.Angle(fwd, targetDir);
-		if (AngleDir(dirA, dirB, new Vector3(0, 0, 1)) == -1)
+		if (AngleDir(fwd, targetDir, new Vector3(0, 0, 1)) == -1)
 		{
 			angle = 360f - angle;
 			if (angle > 359.9999f)
@@ -663,7 +660,7 @@ public class Player : MonoBehaviour
 		float f = Vector3.Dot(cross, up);
 		if (f > 0.0)
 			return 1;
-		if ((double)f < 0.0)
+		if (f < 0.0)
 			return -1;
 		else
 			return 0;

@@ -39,7 +39,7 @@ public class PlayerDeadParticle : MonoBehaviour
 	/// </summary>
 	public void PlayDeadParticle(Vector3 position)
 	{
-		int index = (int)RecordManager.instance.characterIndex;
+		int index = RecordManager.instance.characterIndex;
 
 		/*역관*/if(index == (int)CHARACTERID.BULGURAI || index == (int)CHARACTERID.DADAK)
 		{
