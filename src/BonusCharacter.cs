@@ -102,14 +102,14 @@ public class BonusCharacter : MonoBehaviour {
     int GetRandomCharacter() {
         int maxCharacter = Player.instance.playerMeshs.Length;
 
-        int temp = Random.Range(0, maxSpawnValue);
+        int randomValue = Random.Range(0, maxSpawnValue);
 
         int resultValue = 0;
         int currentMax = 0;
 
         for (int a = 2; a < characterSpawnRatio.Length; a++) {
             currentMax += characterSpawnRatio[a];
-            if (temp < currentMax) {
+            if (randomValue < currentMax) {
                 resultValue = a;
                 break;
             }

@@ -89,13 +89,13 @@ public class LineBlock : MonoBehaviour {
 						return;
 				}
 
-				Vector3 temp2 = t.position;
-				temp2.y = 0.5f;
-				coin.position = temp2;
+				Vector3 coinPos = t.position;
+				coinPos.y = 0.5f;
+				coin.position = coinPos;
 
-				Collider[] coliders = Physics.OverlapSphere(temp2, 0.3f, layerMask);
+				Collider[] colliders = Physics.OverlapSphere(coinPos, 0.3f, layerMask);
 				
-				if(coliders.Length > 0)
+				if(colliders.Length > 0)
 					continue;
 				else
 					return;

@@ -17,12 +17,11 @@ public class Magma : MonoBehaviour
     private void UpdateScale()
     {
         Vector3 scale = transform.localScale;
-        Vector3 newScale;
-        newScale = new Vector3();
-        newScale.x = basePos.x * (1 / scale.x);
-        newScale.y = basePos.y * (1 / scale.y);
-        newScale.z = basePos.z;
-        lightGlowTr.localPosition = newScale;
+        Vector3 glowPos = new Vector3();
+        glowPos.x = basePos.x * (1 / scale.x);
+        glowPos.y = basePos.y * (1 / scale.y);
+        glowPos.z = basePos.z;
+        lightGlowTr.localPosition = glowPos;
         // Emission is three times the smaller side, clamped to 3..15. A 2 by 4 block gives 6 and a
         // 10 by 10 block gives 15.
         float physicMultiple = Mathf.Min(scale.x, scale.y) * 3;
@@ -55,10 +54,10 @@ public class Magma : MonoBehaviour
         transform.localPosition = newPos;
         
         ///////정적 블럭 Scale불러오기
-        float sacleX = br.ReadSingle();
+        float scaleX = br.ReadSingle();
         float scaleY = br.ReadSingle();
         // Position y is kept, and z scale is always 1.
-        Vector3 newScale = new Vector3(sacleX, scaleY,1);
+        Vector3 newScale = new Vector3(scaleX, scaleY,1);
         transform.localScale = newScale;
 
         // Recomputed because the scale just changed, while OnEnable only runs on enabling.

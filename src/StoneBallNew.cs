@@ -24,7 +24,7 @@ public class StoneBallNew : MonoBehaviour {
 
 	void OnEnable()
 	{
-        int tempSpeed =  movespeed;
+        int power = movespeed;
 		int stoneFirstOut = Random.Range (1, 4);
 
 
@@ -38,16 +38,16 @@ public class StoneBallNew : MonoBehaviour {
 		if(randomPower)
 		{
 			// Gives a speed of 3 to 6.
-			tempSpeed = Random.Range (3, 7);
+			power = Random.Range (3, 7);
 		}
 	
-		StartCoroutine( MoveStone (0, tempSpeed)  );
+		StartCoroutine( MoveStone (0, power)  );
 
 		
 		if(useStoneCount >= 2)
 		{
 			stone [1].gameObject.SetActive (true);
-			StartCoroutine( MoveStone (1, tempSpeed)  );
+			StartCoroutine( MoveStone (1, power)  );
 		}
 		else
 		{

@@ -53,7 +53,7 @@ public class TileInfo : MonoBehaviour
 		{
 			//instanciate a new object
 			this._tileLayer[lIndex] = (GameObject)Instantiate(baseLayer);
-			this._tileLayer[lIndex].gameObject.name = layer.ToString();
+			this._tileLayer[lIndex].name = layer.ToString();
 
 			//parenting the new object
 			this._tileLayer[lIndex].transform.parent = this.transform;
@@ -189,8 +189,8 @@ public class TileInfo : MonoBehaviour
 
 		if(_tileStyle == TILESTYLE.MAGMA)
 		{
-			Magma magaComp = _tileLayer[(int) TILELAYER.GROUND].GetComponent<Magma>();
-			magaComp.SaveData(ref fs, ref bw);
+			Magma magmaComp = _tileLayer[(int) TILELAYER.GROUND].GetComponent<Magma>();
+			magmaComp.SaveData(ref fs, ref bw);
 		}
 
 		if(_tileStyle == TILESTYLE.WATER)
@@ -253,8 +253,8 @@ public class TileInfo : MonoBehaviour
 
 		if(_tileStyle == TILESTYLE.MAGMA)
 		{
-			Magma magaComp = _tileLayer[(int) TILELAYER.GROUND].GetComponent<Magma>();
-			magaComp.LoadData(ref fs, ref br);
+			Magma magmaComp = _tileLayer[(int) TILELAYER.GROUND].GetComponent<Magma>();
+			magmaComp.LoadData(ref fs, ref br);
 		}
 
 		if(_tileStyle == TILESTYLE.WATER)
