@@ -157,13 +157,13 @@ public class MapCreator : MonoBehaviour
 
 						// These style values are treated as run breakers; such a tile is not
 						// included in the collider being built.
-						bool isGround = (tSave.tileStyle[0] == 0 || tSave.tileStyle[0] == 6 || tSave.tileStyle[0] == 18 || tSave.tileStyle[0] == 19 || tSave.tileStyle[0] == 21 || tSave.tileStyle[0] == 23 || tSave.tileStyle[0] == 24);
+						bool breaksRun = (tSave.tileStyle[0] == (int)TILESTYLE.EMPTY || tSave.tileStyle[0] == (int)TILESTYLE.DOWN_FLOOR || tSave.tileStyle[0] == (int)TILESTYLE.MOVEFLOOR_H_STREAM || tSave.tileStyle[0] == (int)TILESTYLE.MOVEFLOOR_H_PINGPONG || tSave.tileStyle[0] == (int)TILESTYLE.BRIDGE_H_MIDDLE || tSave.tileStyle[0] == (int)TILESTYLE.MAGMA || tSave.tileStyle[0] == (int)TILESTYLE.WATER);
 
 						// At the last lane the run is closed whether or not this tile is ground; a
 						// breaker here is taken out of the count first.
 						if (w == 13)
 						{
-							if (isGround)
+							if (breaksRun)
 								bufferGroundCount--;
 
 							if (bufferGroundCount != 0)
@@ -175,7 +175,7 @@ public class MapCreator : MonoBehaviour
 								boxCol.center = new Vector3(bufferMin + 0.5f * (bufferGroundCount - 1), -0.75f, 0f);
 							}
 						}
-						else if (isGround)
+						else if (breaksRun)
 						{
 							if (w < 13)
 								bufferGroundCount--;
@@ -202,29 +202,29 @@ public class MapCreator : MonoBehaviour
 							if (brick != null)
 								rotateBricks.Add(brick);
 						}
-						else if (tSave.tileStyle[0] == 2 ||
-						         tSave.tileStyle[0] == 3 ||
-						         tSave.tileStyle[0] == 4 ||
-						         tSave.tileStyle[0] == 5 ||
-						         tSave.tileStyle[0] == 6 ||
-						         tSave.tileStyle[0] == 7 ||
-						         tSave.tileStyle[0] == 8 ||
-						         tSave.tileStyle[0] == 9 ||
-						         tSave.tileStyle[0] == 10 ||
-						         tSave.tileStyle[0] == 11 ||
-						         tSave.tileStyle[0] == 20 ||
-						         tSave.tileStyle[0] == 21 ||
-						         tSave.tileStyle[0] == 22)
+						else if (tSave.tileStyle[0] == (int)TILESTYLE.AWL ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.TRAP_RATTRAP ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.TRAP_SUDDENDOWN ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.BUTTON_TO_DOOR ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.DOWN_FLOOR ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.RAIL ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.FIRERAIL_L ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.FIRERAIL_CENTER ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.FIRERAIL_R ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.STONERAIL_W ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.BRIDGE_H_FIRST ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.BRIDGE_H_MIDDLE ||
+						         tSave.tileStyle[0] == (int)TILESTYLE.BRIDGE_H_END)
 						{
 							// Only these platform styles can receive the coin; the ground layer
 							// transform is stored as the spot.
-							coinAblePlatforms.Add(tInfo._tileLayer[0].transform);
+							coinAblePlatforms.Add(tInfo._tileLayer[(int)TILELAYER.GROUND].transform);
 						}
 					}
 					else if (w == 6 || w == 14)
 					{
 						// Columns 6 and 14 are the side walls next to the lanes.
-						if (tSave.tileStyle[0] != 0)
+						if (tSave.tileStyle[0] != (int)TILESTYLE.EMPTY)
 							tInfo.ChangeGround(currentStyle, (TILESTYLE)tSave.tileStyle[0], true);
 						tInfo.CreateOutSideWall_Extra(currentStyle);
 					}

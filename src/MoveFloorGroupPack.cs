@@ -57,7 +57,7 @@ public class MoveFloorGroupPack : MonoBehaviour {
 
 		// 0 picks a way at random; the integer Random.Range gives 1 or 2. If the way is neither
 		// RIGHT nor LEFT, dir stays zero.
-		FLOORWAY newWay = ((int)floorWay ==0)?(FLOORWAY)Random.Range(1,3):floorWay;
+		FLOORWAY newWay = (floorWay == FLOORWAY.RANDOM)?(FLOORWAY)Random.Range(1,3):floorWay;
 		
 		Vector3 dir = Vector3.zero;
 		
